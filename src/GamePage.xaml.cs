@@ -28,7 +28,7 @@ namespace Xox
                     // it.
                     board[i, j] = '-';
                 }
-            };
+            }
 
             if (string.IsNullOrWhiteSpace(isim1))
             {
