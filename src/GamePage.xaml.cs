@@ -190,19 +190,17 @@ namespace Xox
 
         bool TahtaDolu(char[,] board)
         {
-            bool dolu = true;
             for (int i = 0; i < 3; i++)
             {
                 for (int j = 0; j < 3; j++)
                 {
                     if (board[i, j] == '-')
                     {
-                        dolu = false;
-                        return dolu;
+                        return false;
                     }
                 }
             }
-            return dolu;
+            return true;
         }
     }
 }
